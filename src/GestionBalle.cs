@@ -22,7 +22,10 @@ public class GestionBalle : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter(Collision other){
 		// Test if have the cube name with quille(clone) Entered when he touches the bowling ball	
-		if(other.gameObject.name == "quille(Clone)"){
+		// and not already counted
+		if(other.gameObject.name == "quille(Clone)" && other.gameObject.tag == "quille"){
+			// a counted pin is untagged, so touching it again before it goes scores nothing
+			other.gameObject.tag = "Untagged";
 			// if yes, destroy the cube and the bowling ball 
 			Destroy(gameObject, 1.5f);
 			Destroy(other.gameObject, 0.5f);

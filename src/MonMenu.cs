@@ -236,9 +236,10 @@ public class MonMenu : MonoBehaviour {
 			// check if there is a boule clone to destry and don't keep the ball spaw
 			GameObject[] balle = GameObject.FindGameObjectsWithTag("boule");
 			if (balle.Length > 0) {
-				// Only the first ball found is removed, after 3 s, so the new ball can spawn at
-				// once.
-				Destroy (balle[0],3);
+				// Every ball found is removed, after 3 s, so the new ball can spawn at once.
+				for (int i = 0; i < balle.Length; i++) {
+					Destroy (balle[i],3);
+				}
 			}
 			// fire holds the ball that the next click pushes.
 			fire = (GameObject)Instantiate(boule, palceFire, transform.rotation);
@@ -251,7 +252,8 @@ public class MonMenu : MonoBehaviour {
 	// method on Update Game
 	void UpdateGame() {
 		// change the state and call the creation with the choosen parameters
-		if (GestionBalle.isOnFloor) {			
+		// After the second throw the reload runs wherever that ball has gone.
+		if (GestionBalle.isOnFloor || compteur == 2) {			
 			// A click counts only while the ball rests on Depart and the frame still has a throw
 			// left.
 			if (Input.GetMouseButtonDown (0) && compteur < 2) {
@@ -274,15 +276,16 @@ public class MonMenu : MonoBehaviour {
 
 			// test if the 2 throws of the frame are done for return on init
 			Debug.Log(compteur);
-			// After the second throw the state goes back to "init", which reracks the pins for the
-			// next frame.
-			if (compteur == 2) {
+			// Three seconds after the second throw the state goes back to "init", which reracks the
+			// pins for the next frame.
+			if (compteur == 2 && Time.time >= saveTime + 3) {
 				compteur = 0;
 				state = "init";
 			}
 
 			// test if it's up to 20 or 10 total throw , it's change to state of end scores 
-			if (compteur2 == 20) {
+			// once the last frame's reload is over
+			if (compteur2 == 20 && compteur == 0) {
 				compteur2 = 0;
 				state = "score";
 			}

@@ -22,10 +22,10 @@ public class JobsTests {
 
 	static Vector3 Force(int ball) => GameObject.scene.Where(g => g.name == "boule(Clone)").ElementAt(ball).rigidbody.force;
 
-	// Each throw: the click, then the frames that spawn the next ball (and rerack after two).
+	// Each throw: the click, then the frames that spawn the next ball (and rerack 3 s after two).
 	static void Throws(int count) {
 		for (int i = 0; i < count; i++) {
-			Play("click 400 100", "", "");
+			Play("click 400 100", "", "wait 3", "", "");
 		}
 	}
 
@@ -77,11 +77,13 @@ public class JobsTests {
 		Assert.Equal(2, Count("boule(Clone)"));
 		Play("wait 3");
 		Assert.Equal(1, Count("boule(Clone)"));
-		// A rerack keeps the score once a throw has been made.
+		// The rerack comes 3 s after the second throw, even once its ball has left Depart, and keeps the score.
 		GestionQuille.scoreGame = 3;
-		Assert.StartsWith("GUI: Score :3 Lancés :1\nScene: 1 Depart, 1 Menu, 20 quille(Clone)", Play("click 400 100", "", ""));
+		Assert.StartsWith("GUI: Score :3 Lancés :1\nScene: 1 Depart, 1 Menu, 10 quille(Clone)", Play("click 400 100", "", "hit boule(Clone) Menu"));
+		Assert.StartsWith("GUI: Score :3 Lancés :1\nScene: 1 Depart, 1 Menu, 20 quille(Clone)", Play("wait 3", ""));
 		Play("wait 1");
 		Assert.Equal(10, Count("quille(Clone)"));
+		Play("hit boule(Clone) Depart");
 		Throws(1);
 		Assert.StartsWith("GUI: Score :3 Lancés :2\n", Play(""));
 	}
@@ -131,10 +133,12 @@ public class JobsTests {
 		Play("hit boule(Clone) Depart");
 		Throws(19);
 		GestionQuille.scoreGame = 7;
-		Assert.StartsWith("GUI: <affiche> [start] [quit] Score :7\n", Play("click 400 100"));
-		Assert.StartsWith("GUI: Score :0 Lancés :0\n", Play("click 150 250", ""));
+		Assert.StartsWith("GUI: Score :7 Lancés :10\n", Play("click 400 100", ""));
+		Assert.StartsWith("GUI: <affiche> [start] [quit] Score :7\n", Play("wait 3"));
+		Assert.StartsWith("GUI: Score :0 Lancés :0\n", Play("click 150 250", "", ""));
 		Throws(20);
-		Play("", "click 600 250", "");
+		Assert.StartsWith("GUI: <affiche> [start] [quit] Score :0\n", Play(""));
+		Play("click 600 250", "");
 		Assert.True(Application.quitCalled);
 	}
 }
