@@ -230,8 +230,7 @@ public class MonMenu : MonoBehaviour {
 		// compteur counts the throws made in the current frame, 0 to 2.
 		if (compteur < 2) {
 			// Instantiate the throw when the game of and go to the state of the boule throw
-			var spawnPos = transform.position;
-			Vector3 palceFire = new Vector3(spawnPos.x, transform.position.y+25, transform.position.z + 4);
+			Vector3 palceFire = new Vector3(transform.position.x, transform.position.y+25, transform.position.z + 4);
 			
 			// check if there is a boule clone to destry and don't keep the ball spaw
 			GameObject[] balle = GameObject.FindGameObjectsWithTag("boule");
