@@ -212,8 +212,8 @@ public class MonMenu : MonoBehaviour {
 	void CreateLevel(int nbCubes, Vector3 beginning) {
 		for (int colonne = 0; colonne < nbCubes; colonne++) {
 			// Pins in a row are 2 apart on x and start at height 10.
-			Vector3 nbQuille = new Vector3(colonne * 2, 10, 0);
-			Instantiate (cubeToInstantiate, nbQuille + beginning, Quaternion.identity);
+			Vector3 posQuille = new Vector3(colonne * 2, 10, 0);
+			Instantiate (cubeToInstantiate, posQuille + beginning, Quaternion.identity);
 		}
 		
 		if (nbCubes > 0){
@@ -230,7 +230,7 @@ public class MonMenu : MonoBehaviour {
 		// compteur counts the throws made in the current frame, 0 to 2.
 		if (compteur < 2) {
 			// Instantiate the throw when the game of and go to the state of the boule throw
-			Vector3 palceFire = new Vector3(transform.position.x, transform.position.y+25, transform.position.z + 4);
+			Vector3 placeFire = new Vector3(transform.position.x, transform.position.y+25, transform.position.z + 4);
 			
 			// check if there is a boule clone to destry and don't keep the ball spaw
 			GameObject[] balle = GameObject.FindGameObjectsWithTag("boule");
@@ -241,7 +241,7 @@ public class MonMenu : MonoBehaviour {
 				}
 			}
 			// fire holds the ball that the next click pushes.
-			fire = (GameObject)Instantiate(boule, palceFire, transform.rotation);
+			fire = (GameObject)Instantiate(boule, placeFire, transform.rotation);
 			state = "game";
 		} else {
 			state = "game";
